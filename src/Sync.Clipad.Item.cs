@@ -165,10 +165,10 @@ namespace PELDEBEX.ServerCluster.Sync.Clipad
         {
             get
             {
-                int lot;
+                int highLot;
 
                 // Parsing keeps a zero or non-numeric high lot from producing a range like "5-0".
-                if (int.TryParse(HighLot, out lot) && lot > 0)
+                if (int.TryParse(HighLot, out highLot) && highLot > 0)
                     return string.Format("{0}, {1}, {2}-{3}", Boro, Block, Lot, HighLot);
 
                 return string.Format("{0}, {1}, {2}", Boro, Block, Lot);
