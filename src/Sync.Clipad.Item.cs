@@ -234,9 +234,7 @@ namespace PELDEBEX.ServerCluster.Sync.Clipad
             if (obj.GetType() != GetType())
                 return false;
 
-            var other = (ClipadProject) obj;
-
-            return Equals(other);
+            return Equals((ClipadProject) obj);
         }
 
         /// <summary>
